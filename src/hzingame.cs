@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.PostProcessing;
+
+public class hzingame : MonoBehaviour {
+	public GameObject ShadowRig;
+	public GameObject FogEffect;
+	public GameObject BloomEffect;
+	public GameObject HighWaterObject;
+	public GameObject LowWaterObject;
+	public GameObject WaterTableObject;
+	// Use this for initialization
+	void Start () {
+		int isopen =PlayerPrefs.GetInt ("hz");
+		if(isopen ==1){
+			Destroy (ShadowRig);
+			Destroy (BloomEffect);
+			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
+			Destroy (HighWaterObject);
+	
+		}
+		if(isopen ==2){
+			Destroy (FogEffect);
+			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
+			GameObject.Find ("dl1").GetComponent<Light> ().shadows=LightShadows.Hard;
+			Destroy (HighWaterObject);
+			Destroy (WaterTableObject);
+		}
+		if(isopen ==3){
+			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
+			GameObject.Find ("dl1").GetComponent<Light> ().shadows=LightShadows.Hard;
+			Destroy (HighWaterObject);
+			Destroy (WaterTableObject);
+		}
+		if(isopen ==4){
+			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
+			Destroy (LowWaterObject);
+			Destroy (WaterTableObject);
+		}
+		if(isopen ==5){
+			Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ().enabled=true;
+			Destroy (LowWaterObject);
+			Destroy (WaterTableObject);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,130 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Picks the challenge for the current level and writes its parameters for the run scene.
+/// </summary>
+public class levelinkt : MonoBehaviour
+{
+    public int level;
+    public int[] ChallengeTypes;
+    public int[] ChallengeStrengths;
+    public int[] ChallengeValues;
+    public string ChallengeName;
+    public Text levelshow;
+    public Text ChallengeText;
+    public Text MaxNlText;
+    public int Trophies;
+    public Text TrophiesText;
+
+
+    void Start()
+    {
+        Trophies = PlayerPrefs.GetInt("jb");
+        // Trophies minus the remainder mod 5, times 0.2, gives one level per 5 trophies. For
+        // example, 12 trophies is level 2.
+        level = (int)((Trophies - (Trophies % 5)) * 0.2f);
+        // Below 7 trophies, 7 is stored, but level stays computed from the old count, so it is 0
+        // or 1 this time.
+        if (Trophies < 7)
+        {
+            PlayerPrefs.SetInt("jb", 7);
+            level = (int)((Trophies - (Trophies % 5)) * 0.2f);
+        }
+        levelshow.text = "Level" + level.ToString();
+        // The level indexes all three arrays, so each array needs more entries than the highest
+        // reachable level.
+        int k1 = ChallengeTypes[level];
+        int k2 = ChallengeStrengths[level];
+        int k3 = ChallengeValues[level];
+        string ld = "加载错误！！！";
+        // Every branch writes all six parameters. Only the one matching the challenge type takes
+        // the strength k2, and an unknown type leaves the earlier values untouched.
+        if (k1 == 1)
+        {
+            ld = "昼夜循环危机";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+        string qd = "强度" + k2;
+        if (k1 == 2)
+        {
+            ld = "更多障碍";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("rx", k2);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+        if (k1 == 3)
+        {
+            ld = "水位上涨";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", k2);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+        if (k1 == 4)
+        {
+            ld = "重力变化";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("sz", k2);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+        if (k1 == 5)
+        {
+            ld = "物体移动";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", k2);
+        }
+        if (k1 == 6)
+        {
+            ld = "物体放大";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", k2);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+        if (k1 == 7)
+        {
+            ld = "物体旋转";
+            PlayerPrefs.SetInt("xz7", k2);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", 0);
+        }
+
+        ChallengeText.text = ld + " " + qd;
+        PlayerPrefs.SetInt("xj1", k1);
+        PlayerPrefs.SetInt("xj2", k2);
+        // The name is saved with no space between name and strength, unlike the label shown here.
+        PlayerPrefs.SetString("ld", ld + qd);
+        MaxNlText.text = PlayerPrefs.GetFloat("maxnl").ToString();
+
+    }
+    void Update()
+    {
+        level = (int)((Trophies - (Trophies % 5)) * 0.2f);
+        TrophiesText.text = Trophies.ToString();
+
+    }
+
+}
