@@ -462,6 +462,7 @@ public class MainMenuController : MonoBehaviour
     }
     public void LoadTutorialScene()
     {
+        PlayerPrefs.SetInt("isjc", 1);
         SceneManager.LoadScene("paodu4");
     }
 

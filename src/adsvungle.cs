@@ -39,14 +39,14 @@ public class adsvungle : MonoBehaviour {
 		}
 		if(canplay>0&&PlayerPrefs.GetInt("jb")>20&&Vungle.isAdvertAvailable ("YOUR_PLACEMENT_ID")){
 			adraw.CrossFadeAlpha (1, 1, false);
-			PlayerPrefs.SetInt ("coin",PlayerPrefs.GetInt ("coin")+100*PlayerPrefs.GetInt ("coinlexel")+76);
+			PlayerPrefs.SetInt ("coin",PlayerPrefs.GetInt ("coin")+100*PlayerPrefs.GetInt ("coinscale")+76);
 			Invoke ("playadsde",2.5F);
 			canplay-=1;
 		}
 	}
 	public void playwithtp(){
 		adraw.CrossFadeAlpha (1, 1, false);
-		PlayerPrefs.SetInt ("coin",PlayerPrefs.GetInt ("coin")+100*PlayerPrefs.GetInt ("coinlexel")+76);
+		PlayerPrefs.SetInt ("coin",PlayerPrefs.GetInt ("coin")+100*PlayerPrefs.GetInt ("coinscale")+76);
 		Invoke ("playadsde",2.5F);
 		canplay-=1;
 	}

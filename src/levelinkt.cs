@@ -115,6 +115,7 @@ public class levelinkt : MonoBehaviour
         ChallengeText.text = ld + " " + qd;
         PlayerPrefs.SetInt("xj1", k1);
         PlayerPrefs.SetInt("xj2", k2);
+        PlayerPrefs.SetInt("xj3", k3);
         // The name is saved with no space between name and strength, unlike the label shown here.
         PlayerPrefs.SetString("ld", ld + qd);
         MaxNlText.text = PlayerPrefs.GetFloat("maxnl").ToString();
