@@ -53,7 +53,7 @@ public static class Scenes
     {
         MainCamera();
         var zone = Add<SpeedBooster>("dqq");
-        zone.speedmore = 0.0005f;
+        zone.speedmore = 0.0001f;
         zone.speedbreak = 0.3f;
         zone.dx2 = 40;
         zone.transform.position = new Vector3(0, 0, -10);
@@ -110,7 +110,6 @@ public static class Scenes
     public static levelup01 LevelUp()
     {
         Add<adsvungle>(MainCamera().gameObject);
-        Add<RawImage>("adraw");
         var page = Add<levelup01>("levelup");
         page.PageTitles = new[] { "", "本局结束", "", "", "", "", "" };
         page.PageSubtitles = new[] { "", "看看你的收获", "奖杯", "金币", "亿币", "等级", "" };
