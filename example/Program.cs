@@ -47,8 +47,10 @@ static class Program
             if (touches || inZone) zone.gameObject.SendMessage(touches ? "OnTriggerStay" : "OnTriggerExit", collider);
             inZone = touches;
             Host.SetKey(KeyCode.D, frame > 400 && frame < 450);
-            if (frame == 600) run.GetComponent<JumpSkill>().j1begin();
+            var jump = run.GetComponent<JumpSkill>();
+            if (frame == 600) jump.j1begin();
             Host.Frame();
+            if (frame == 600) Console.WriteLine($"jump skill: jumping {jump.IsJumping}, coins {pl.GetComponent<coiningame>().coinn}, next cost {jump.SkillCost}");
             if (frame % 200 == 0)
                 Console.WriteLine($"run {frame / 50} s: distance {run.DistanceLabel.text ?? "0"}, health {pl.GetComponent<Health>().xl}, " +
                     $"coins {pl.GetComponent<coiningame>().coinn}, place {pl.GetComponent<paiming>().pm}, {run.GetComponent<setting>().CountdownText.text}");

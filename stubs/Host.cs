@@ -49,14 +49,7 @@ namespace UnityEngine
             Input.mousePosition = position;
         }
 
-        public static void AddTouch(Touch touch) => Input.touches.Add(touch);
         public static void SetGyro(Quaternion attitude) => Input.gyro.attitude = attitude;
-
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
 
         public static int GLMode => GL.drawnMode;
         public static List<Vector3> GLVertices => GL.drawn;

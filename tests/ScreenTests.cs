@@ -87,7 +87,9 @@ public class ScreenTests : Play
         Assert.Equal("升级 需要150个金币", menu.CoinUpgradeCostText.text);
         Assert.Equal("开始游戏时的血量，当前为：100", menu.HealthText.text);
         Assert.Equal((DateTime.Now.Year + DateTime.Now.DayOfYear) % 10 + 17, PlayerPrefs.GetInt("tdlucky"));
-        menu = Menu();
+        Host.Reset("pdkt2");
+        menu = Scenes.Menu();
+        Host.Frame();
         menu.sizs.value = 1.5f;
         menu.aphs.value = 0.4f;
         menu.RedSlider.value = 1;

@@ -38,11 +38,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
         internal Dictionary<int, float> floats = new Dictionary<int, float>();
         Material() : this(Shader.Find("Standard")) { }
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
     }
 
