@@ -70,11 +70,13 @@ public class SceneryTests : Play
         PlayerPrefs.SetInt("xz7", 10);
         At("camera", 0, 0, -20).AddComponent<Camera>();
         var spinner = Add<sjcolor>();
+        spinner.gameObject.AddComponent<MeshRenderer>();
         Seconds(1);
         Assert.Equal(new Vector3(2, 2, 2), spinner.transform.localScale);
         Near(Mathf.Sin(50 * Mathf.PI / 180), Forward(spinner).x);
         PlayerPrefs.SetFloat("yd5", 2);
         var chaser = Add<sjcolor>();
+        chaser.gameObject.AddComponent<MeshRenderer>();
         Seconds(1);
         Near(-2, chaser.transform.position.z);
     }
