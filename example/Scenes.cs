@@ -37,6 +37,12 @@ public static class Scenes
         menu.DragDepth = -10;
         menu.mysca = 100;
         menu.PreviewObject.AddComponent<MeshRenderer>();
+        menu.s1.minValue = -50;
+        menu.s1.maxValue = 50;
+        menu.MusicSlider.minValue = 1;
+        menu.MusicSlider.maxValue = 20;
+        menu.sizs.minValue = menu.aphs.minValue = 0.1f;
+        menu.sizs.maxValue = 2;
         menu.SettingsCanvas.AddComponent<CanvasGroup>();
         menu.SettingsCanvas.AddComponent<CanvasScaler>();
         var level = Add<levelinkt>("level");
@@ -90,7 +96,7 @@ public static class Scenes
         end.DangerZone = zone.transform;
         end.plsdsave = 10;
         end.PauseState = -1;
-        Add<levelsongbbingame>(pl);
+        Add<levelsongbbingame>(pl).lightingame1.AddComponent<Light>();
         var rivals = Many<DriftingPlatform>("rival", 2);
         for (int i = 0; i < 2; i++)
         {

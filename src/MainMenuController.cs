@@ -164,9 +164,8 @@ public class MainMenuController : MonoBehaviour
 
         coin = PlayerPrefs.GetInt("coin");
         int mt = PlayerPrefs.GetInt("coinget");
-        // Hour count in which every month is 30 days and every year is 12*720 hours. Differences
-        // are exact within a month but jump at month and year edges.
-        int timenow = System.DateTime.Now.Hour + System.DateTime.Now.Day * 24 + System.DateTime.Now.Month * 30 * 24 + System.DateTime.Now.Year * 12 * 720;
+        // Whole hours since the year 1, so differences are exact across month and year edges.
+        int timenow = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerHour);
         // Hours away times hourly income. For example, 3 hours at 1000 per hour gives 3000 coins.
         // A clock set back gives a negative hours count, which is then subtracted.
         getcoin2 = (timenow - mt) * OfflineIncomePerHour;
@@ -177,9 +176,8 @@ public class MainMenuController : MonoBehaviour
             getcoin2 = 0;
         }
 
-        // The field coin keeps the pre-payout value. Update later shows this field, and buying
-        // upgrades subtracts from it.
         PlayerPrefs.SetInt("coin", coin + getcoin2);
+        coin += getcoin2;
         getcoin3.text = "你离开时获得了" + getcoin2.ToString() + "个金币";
         // The stamp is written only after the payout is computed. Each launch therefore pays only
         // for the gap since the last launch.
@@ -246,9 +244,7 @@ public class MainMenuController : MonoBehaviour
         {
             int i = PlayerPrefs.GetInt("coinb");
             PlayerPrefs.SetInt("coin", coin - 100000000);
-            // coin / 100000000 is 1 for any value between 110 and 200 million, so one bank unit is
-            // added per pass.
-            PlayerPrefs.SetInt("coinb", (coin / 100000000) + i);
+            PlayerPrefs.SetInt("coinb", i + 1);
             coin = coin - 100000000;
         }
 
@@ -286,6 +282,7 @@ public class MainMenuController : MonoBehaviour
         MusicVolume = MusicSlider.value;
         UiAlpha = aphs.value;
         UiScale = sizs.value;
+        PlayerPrefs.SetFloat("lmd", MusicSlider.value);
         PlayerPrefs.SetFloat("siz", sizs.value);
         PlayerPrefs.SetFloat("aph", aphs.value);
         PlayerPrefs.SetFloat("csc", ColorSaturationSlider.value);
@@ -413,7 +410,7 @@ public class MainMenuController : MonoBehaviour
         }
         else
         {
-            HealthUpgradeCostText.text = "亿币不足，需要" + (HealthLevel - 99).ToString() + "个金币";
+            HealthUpgradeCostText.text = "亿币不足，需要" + (HealthLevel - 99).ToString() + "个亿币";
         }
 
 

@@ -24,11 +24,11 @@ public class levelinkt : MonoBehaviour
         // Trophies minus the remainder mod 5, times 0.2, gives one level per 5 trophies. For
         // example, 12 trophies is level 2.
         level = (int)((Trophies - (Trophies % 5)) * 0.2f);
-        // Below 7 trophies, 7 is stored, but level stays computed from the old count, so it is 0
-        // or 1 this time.
+        // Below 7 trophies, 7 is stored and the level is computed from it.
         if (Trophies < 7)
         {
             PlayerPrefs.SetInt("jb", 7);
+            Trophies = PlayerPrefs.GetInt("jb");
             level = (int)((Trophies - (Trophies % 5)) * 0.2f);
         }
         levelshow.text = "Level" + level.ToString();

@@ -53,9 +53,8 @@ public class sbam1 : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Adds the signed components rather than taking the magnitude, so opposite components
-        // cancel: z 2 and x -2 give 0.
-        LegSpeed = GetComponent<Rigidbody>().velocity.z * SpeedScale + GetComponent<Rigidbody>().velocity.y * SpeedScale + GetComponent<Rigidbody>().velocity.x * SpeedScale;
+        // The velocity's length times SpeedScale, so any direction of travel swings the legs.
+        LegSpeed = GetComponent<Rigidbody>().velocity.magnitude * SpeedScale;
         if (LegSpeed < 0)
         {
             LegSpeed = -LegSpeed;
@@ -166,11 +165,11 @@ public class sbam1 : MonoBehaviour
         }
         // Combined with the next block, the legs end at rest only when every velocity component
         // lies within ±mins.
-        if (GetComponent<Rigidbody>().velocity.z < mins)
+        if (Mathf.Abs(GetComponent<Rigidbody>().velocity.z) < mins)
         {
-            if (GetComponent<Rigidbody>().velocity.x < mins)
+            if (Mathf.Abs(GetComponent<Rigidbody>().velocity.x) < mins)
             {
-                if (GetComponent<Rigidbody>().velocity.y < mins)
+                if (Mathf.Abs(GetComponent<Rigidbody>().velocity.y) < mins)
                 {
                     LegState = 0;
                 }

@@ -25,7 +25,11 @@ public class songbbgltry1 : MonoBehaviour
     public int chayic;
     static void CreateLineMaterial()
     {
-
+        if (!lineMaterial)
+        {
+            lineMaterial = new Material(Shader.Find("Hidden/Internal-Colored"));
+            lineMaterial.hideFlags = HideFlags.HideAndDontSave;
+        }
     }
     /// <summary>
     /// Runs per physics step. The shape changes only when LoopTimer is exactly 0: reset -10 with
@@ -56,8 +60,7 @@ public class songbbgltry1 : MonoBehaviour
                 }
                 else { lorq = 0; }
             }
-            // Matched with ==, so a step that jumps past min keeps counting down.
-            if (polysbsphere1 == min)
+            if (polysbsphere1 <= min)
             {
                 bianhua = bianhuak;
             }
@@ -69,6 +72,7 @@ public class songbbgltry1 : MonoBehaviour
     void OnPostRender()
     {
         CreateLineMaterial();
+        lineMaterial.SetPass(0);
         GL.LoadOrtho();
         GL.LoadIdentity();
 

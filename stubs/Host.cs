@@ -53,6 +53,7 @@ namespace UnityEngine
 
         public static int GLMode => GL.drawnMode;
         public static List<Vector3> GLVertices => GL.drawn;
+        public static Material GLMaterial => GL.drawnMaterial;
         public static string GuiLabel => GUI.label;
         public static Rect GuiLabelRect => GUI.labelRect;
         public static float Alpha(Graphic graphic) => graphic.fadedAlpha;

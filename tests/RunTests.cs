@@ -43,7 +43,7 @@ public class RunTests : Play
         PlayerPrefs.SetInt("xj1", 1);
         PlayerPrefs.SetInt("xj2", 2);
         PlayerPrefs.SetInt("isminigame", 5);
-        setup = Setup();
+        setup = Run().GetComponent<levelsongbbingame>();
         Seconds(1);
         Assert.Equal("wh", setup.wateringame.name);
         Near(-Mathf.Sin(6 * Mathf.PI / 180), (setup.lightingame1.transform.rotation * Vector3.forward).y, 0.001f);
@@ -55,6 +55,7 @@ public class RunTests : Play
     public void J16_PlayerSpeedsUpSteersJumpsFromGroundAndLaysRoad()
     {
         PlayerPrefs.SetFloat("lmd", 7);
+        PlayerPrefs.SetInt("jb", 7);
         var run = Run();
         var body = run.GetComponent<Rigidbody>();
         Host.SetKey(KeyCode.Space, true);

@@ -211,7 +211,9 @@ public class SceneryTests : Play
         legs.MaxTilt = 30;
         legs.iscs = 1;
         legs.css = legs.JumpForce = 10;
-        body.velocity = new Vector3(0, 0, 1);
+        body.velocity = new Vector3(-0.6f, 0, -0.8f);
+        Host.Frames(2);
+        Near(Mathf.Sin(-2.5f * Mathf.PI / 180), legs.FrontLeftLeg.transform.rotation.x, 0.001f);
         var states = "";
         for (int i = 0; i < 30; i++)
         {
@@ -226,7 +228,7 @@ public class SceneryTests : Play
         Host.SetKey(KeyCode.W, true);
         Host.SetKey(KeyCode.Space, true);
         Host.Frame();
-        Near(1.2f, body.velocity.z);
+        Near(-0.6f, body.velocity.z);
         Assert.Equal(0, body.velocity.y);
         body.gameObject.SendMessage("OnTriggerStay", null);
         Host.Frame();

@@ -25,16 +25,17 @@ public class ScreenTests : Play
     public void J2_FigureCountsUpToMaxThenDownSwappingQuadsForLines()
     {
         var figure = Add<Camera>().gameObject.AddComponent<songbbgltry1>();
-        figure.min = figure.polysbsphere1 = 3;
-        figure.max = 6;
-        figure.bianhuak = 1;
+        figure.min = 4;
+        figure.max = figure.polysbsphere1 = 8;
+        figure.bianhuak = 3;
         var counts = "";
         for (int i = 0; i < 6; i++)
         {
             Host.Frame();
             counts += Host.GLVertices.Count / 2 + (Host.GLMode == GL.QUADS ? "q " : "l ");
         }
-        Assert.Equal("4q 5q 6q 5l 4l 3l ", counts);
+        Assert.Equal("5l 2l 5l 8l 5q 2q ", counts);
+        Assert.Equal(HideFlags.HideAndDontSave, Host.GLMaterial.hideFlags);
         Assert.Contains("Press anywhere", Host.GuiLabel);
         Assert.Equal(1920, Host.GuiLabelRect.x + Host.GuiLabelRect.width);
         Assert.Equal(1080, Host.GuiLabelRect.y + Host.GuiLabelRect.height);
@@ -90,12 +91,13 @@ public class ScreenTests : Play
         Host.Reset("pdkt2");
         menu = Scenes.Menu();
         Host.Frame();
+        menu.MusicSlider.value = 5;
         menu.sizs.value = 1.5f;
         menu.aphs.value = 0.4f;
         menu.RedSlider.value = 1;
         Host.Frame();
         Assert.Equal("pdkt2", Host.Scene);
-        Assert.Equal(1.5f, PlayerPrefs.GetFloat("siz"));
+        Assert.Equal(new[] { 5, 1.5f }, new[] { PlayerPrefs.GetFloat("lmd"), PlayerPrefs.GetFloat("siz") });
         Assert.Equal(0.4f, menu.SettingsCanvas.GetComponent<CanvasGroup>().alpha);
         Assert.Equal(1.5f, menu.SettingsCanvas.GetComponent<CanvasScaler>().scaleFactor);
         Assert.Equal(new Color(1, 0, 0), menu.PreviewObject.GetComponent<MeshRenderer>().material.color);
@@ -104,14 +106,16 @@ public class ScreenTests : Play
     [Fact]
     public void J6_OfflineHoursPayTheHourlyRate()
     {
-        Menu();
-        PlayerPrefs.SetInt("coinget", PlayerPrefs.GetInt("coinget") - 3);
-        PlayerPrefs.SetInt("hjb", 1000);
-        var stamp = PlayerPrefs.GetInt("coinget") + 3;
+        PlayerPrefs.SetInt("coin", 2500);
+        PlayerPrefs.SetInt("hjb", 2000);
+        var hour = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
+        PlayerPrefs.SetInt("coinget", hour - 5);
         var menu = Menu();
-        Assert.Equal(3000, PlayerPrefs.GetInt("coin"));
-        Assert.Equal("你离开时获得了3000个金币", menu.getcoin3.text);
-        Assert.Equal(stamp, PlayerPrefs.GetInt("coinget"));
+        Assert.Equal("你离开时获得了10000个金币", menu.getcoin3.text);
+        Assert.Equal("12500", menu.cointext.text);
+        Assert.Equal(hour, PlayerPrefs.GetInt("coinget"));
+        menu.UpgradeOfflineIncome();
+        Assert.Equal(10500, PlayerPrefs.GetInt("coin"));
     }
 
     [Fact]
@@ -127,11 +131,13 @@ public class ScreenTests : Play
     [Fact]
     public void J7_CoinsOver110MillionMove100MillionToTheBank()
     {
-        PlayerPrefs.SetInt("coin", 150000000);
+        PlayerPrefs.SetInt("coin", 287654321);
+        PlayerPrefs.SetInt("coinb", 4);
         var menu = Menu();
-        Assert.Equal(1, PlayerPrefs.GetInt("coinb"));
-        Assert.Equal(50000000, PlayerPrefs.GetInt("coin"));
-        Assert.Equal(50000000, menu.coin);
+        Host.Frame();
+        Assert.Equal(6, PlayerPrefs.GetInt("coinb"));
+        Assert.Equal(87654321, PlayerPrefs.GetInt("coin"));
+        Assert.Equal(87654321, menu.coin);
     }
 
     [Fact]
@@ -152,7 +158,7 @@ public class ScreenTests : Play
         menu.UpgradeHealth();
         Assert.Equal("金币不足，需要300个金币", menu.CoinUpgradeCostText.text);
         Assert.Equal("金币不足，需要1001个金币", menu.OfflineUpgradeCostText.text);
-        Assert.StartsWith("亿币不足，需要101", menu.HealthUpgradeCostText.text);
+        Assert.Equal("亿币不足，需要101个亿币", menu.HealthUpgradeCostText.text);
         Assert.Equal(new[] { 2, 1001, 200 }, new[] { PlayerPrefs.GetInt("coinscale"), PlayerPrefs.GetInt("hjb"), PlayerPrefs.GetInt("xxdd") });
     }
 
@@ -254,10 +260,11 @@ public class ScreenTests : Play
         Assert.Equal(new[] { 4, 5, 10, 10, 0 }, new[] { PlayerPrefs.GetInt("sw"), PlayerPrefs.GetInt("rx"), PlayerPrefs.GetInt("sz"), PlayerPrefs.GetInt("fd6"), PlayerPrefs.GetInt("xz7") });
         PlayerPrefs.SetInt("jb", 3);
         level = Add<levelinkt>();
-        level.ChallengeTypes = level.ChallengeStrengths = level.ChallengeValues = new[] { 2 };
+        level.ChallengeTypes = level.ChallengeStrengths = level.ChallengeValues = new[] { 0, 2 };
         Host.Frame();
         Assert.Equal(7, PlayerPrefs.GetInt("jb"));
-        Assert.Equal("Level0", level.levelshow.text);
+        Assert.Equal("Level1", level.levelshow.text);
+        Assert.Equal("更多障碍 强度2", level.ChallengeText.text);
     }
 
     static shopkt Shop()
@@ -269,6 +276,7 @@ public class ScreenTests : Play
         shop.sthdetail = new[] { "", "first", "second" };
         shop.SkyboxMaterials = new[] { new Material(null), new Material(null), new Material(null) };
         shop.jiac1 = new[] { 0, 0.5f, 2 };
+        shop.ScrollSlider.maxValue = 10;
         shop.ScrollRight();
         Seconds(2);
         return shop;
@@ -279,6 +287,8 @@ public class ScreenTests : Play
     {
         PlayerPrefs.SetInt("coin", 1000);
         var shop = Shop();
+        shop.ScrollRight();
+        Seconds(1);
         Assert.Equal(new[] { "two", "second", "售价：500" }, new[] { shop.sthnamet.text, shop.sthdetailt.text, shop.sthcostt.text });
         Assert.Same(shop.SkyboxMaterials[2], RenderSettings.skybox);
         shop.BuyItem();

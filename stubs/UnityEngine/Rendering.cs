@@ -25,7 +25,7 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        static string[] builtIn = { "Standard", "Unlit/Color", "Unlit/Texture", "Skybox/Procedural" };
+        static string[] builtIn = { "Standard", "Unlit/Color", "Unlit/Texture", "Skybox/Procedural", "Hidden/Internal-Colored" };
         static Dictionary<string, int> ids = new Dictionary<string, int>();
         public static Shader Find(string name) => builtIn.Contains(name) ? new Shader { name = name } : null;
 
@@ -43,6 +43,12 @@ namespace UnityEngine
         Material() : this(Shader.Find("Standard")) { }
         public Material(Shader shader) { }
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
+
+        public bool SetPass(int pass)
+        {
+            GL.material = this;
+            return true;
+        }
     }
 
     public class Renderer : Component
@@ -113,13 +119,14 @@ namespace UnityEngine
     {
         public const int LINES = 1, QUADS = 7;
         internal static int mode, drawnMode;
+        internal static Material material, drawnMaterial;
         internal static List<Vector3> vertices = new List<Vector3>(), drawn = new List<Vector3>();
         public static void LoadOrtho() { }
         public static void LoadIdentity() { }
         public static void Color(Color c) { }
         public static void Begin(int m) { mode = m; vertices = new List<Vector3>(); }
         public static void Vertex(Vector3 v) => vertices.Add(v);
-        public static void End() { drawnMode = mode; drawn = vertices; }
+        public static void End() { drawnMode = mode; drawnMaterial = material; drawn = vertices; }
     }
 
     public class GUIContent

@@ -33,7 +33,9 @@ namespace UnityEngine.UI
 
     public class Slider : UIBehaviour
     {
-        public float value, maxValue = 1;
+        public float minValue, maxValue = 1;
+        float v;
+        public float value { get => v; set => v = Mathf.Clamp(value, minValue, maxValue); }
     }
 
     public class Button : UIBehaviour { }
