@@ -167,11 +167,11 @@ public class MainMenuController : MonoBehaviour
         // Whole hours since the year 1, so differences are exact across month and year edges.
         int timenow = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerHour);
         // Hours away times hourly income. For example, 3 hours at 1000 per hour gives 3000 coins.
-        // A clock set back gives a negative hours count, which is then subtracted.
-        getcoin2 = (timenow - mt) * OfflineIncomePerHour;
+        // Worked out in long and kept within what the int coin total can still take.
+        getcoin2 = (int)System.Math.Min((long)(timenow - mt) * OfflineIncomePerHour, int.MaxValue - coin);
         // Gaps over 100000 hours pay nothing. This covers the first launch, when "coinget" reads 0
-        // and timenow - 0 is the whole hour count.
-        if ((timenow - mt) > 100000)
+        // and timenow - 0 is the whole hour count. A clock set back pays nothing either.
+        if ((timenow - mt) > 100000 || timenow < mt)
         {
             getcoin2 = 0;
         }

@@ -493,7 +493,7 @@ public class pdall : MonoBehaviour
         if (Input.GetKey(KeyCode.A))
         {
             GetComponent<Rigidbody>().AddForce(new Vector3(-10, 0, 0) * speedt);
-            CharacterModel.transform.Rotate(new Vector3(0, TurnSpeed * Time.deltaTime, 0));
+            CharacterModel.transform.Rotate(new Vector3(0, -TurnSpeed * Time.deltaTime, 0));
         }
         if (Input.GetKey(KeyCode.D))
         {
@@ -515,9 +515,9 @@ public class pdall : MonoBehaviour
 
 
         //快进
-        if (35 + GetComponent<Rigidbody>().velocity.z < 90)
+        if (35 + GetComponent<Rigidbody>().velocity.z * 2 < 90)
             TargetFov = 35 + GetComponent<Rigidbody>().velocity.z * 2;
-        if (35 + GetComponent<Rigidbody>().velocity.z > 90)
+        if (35 + GetComponent<Rigidbody>().velocity.z * 2 > 90)
             TargetFov = 90;
 
         // Jumping widens FOV by 20 and shakes the camera by up to 0.03 on each axis.

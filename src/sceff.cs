@@ -14,15 +14,14 @@ public class sceff : MonoBehaviour
     public float ElapsedTime;
     public int jingdu = 2;
     public float downtime = 4f;
-    public Transform startt;
+    public Vector3 startt;
     public float shakefudu;
     public Transform PlayerTransform;
 
     void Start()
     {
-        // This is the object's own Transform, not a copy, so writing startt.position moves this
-        // object too.
-        startt = transform;
+        // The place it rises to, saved before it is hidden; it shakes around this and sinks with it.
+        startt = transform.position;
         shouldy = transform.position.y;
         {
             transform.position = new Vector3(transform.position.x, transform.position.y + hidey, transform.position.z);
@@ -59,10 +58,8 @@ public class sceff : MonoBehaviour
         }
         if (ElapsedTime > downtime)
         {
-            // The position is rebuilt from its own current value, so the jitter and the time-based
-            // drop add up every step.
-            transform.position = new Vector3(startt.position.x + Random.Range(-shakefudu, shakefudu), startt.position.y+Random.Range(-shakefudu,shakefudu)/4f - (ElapsedTime - downtime), startt.position.z + Random.Range(-shakefudu, shakefudu));
-            startt.position=new Vector3(startt.position.x,startt.position.y-0.03f,startt.position.z);
+            transform.position = new Vector3(startt.x + Random.Range(-shakefudu, shakefudu), startt.y+Random.Range(-shakefudu,shakefudu)/4f - (ElapsedTime - downtime), startt.z + Random.Range(-shakefudu, shakefudu));
+            startt=new Vector3(startt.x,startt.y-0.03f,startt.z);
         }
 
 

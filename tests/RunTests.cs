@@ -77,6 +77,9 @@ public class RunTests : Play
         Assert.Equal(Enumerable.Range(0, roads.Count).Select(i => i * 45f), roads);
         Assert.InRange(z - 45 * roads.Count, -45, 1);
         Near(35 + 2 * body.velocity.z, run.FollowCamera.fieldOfView, 1.5f);
+        body.velocity = new Vector3(0, 0, 30);
+        Seconds(2);
+        Assert.Equal(90, run.FollowCamera.fieldOfView);
     }
 
     [Fact]

@@ -119,11 +119,14 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void OfflineGapOver100000HoursPaysNothing()
+    public void OfflineGapOver100000HoursOrBackInTimePaysNothing()
     {
         Menu();
         PlayerPrefs.SetInt("coinget", PlayerPrefs.GetInt("coinget") - 100001);
         PlayerPrefs.SetInt("hjb", 1000);
+        Menu();
+        Assert.Equal(0, PlayerPrefs.GetInt("coin"));
+        PlayerPrefs.SetInt("coinget", PlayerPrefs.GetInt("coinget") + 5);
         Menu();
         Assert.Equal(0, PlayerPrefs.GetInt("coin"));
     }
