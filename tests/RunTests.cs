@@ -26,7 +26,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J15_RunSceneFollowsTheLevelAndChallenge()
+    public void RunSceneFollowsTheLevelAndChallenge()
     {
         PlayerPrefs.SetInt("jb", 12);
         PlayerPrefs.SetString("ld", "重力变化强度30");
@@ -52,7 +52,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J16_PlayerSpeedsUpSteersJumpsFromGroundAndLaysRoad()
+    public void PlayerSpeedsUpSteersJumpsFromGroundAndLaysRoad()
     {
         PlayerPrefs.SetFloat("lmd", 7);
         PlayerPrefs.SetInt("jb", 7);
@@ -83,7 +83,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J17_TrophyGoalPaysOnceAndRushesTheZone()
+    public void TrophyGoalPaysOnceAndRushesTheZone()
     {
         PlayerPrefs.SetInt("jb", 2);
         var run = Run();
@@ -120,7 +120,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J18_HealthDrainsInTheZoneHealsFromPickupsAndFreezesBelowZero()
+    public void HealthDrainsInTheZoneHealsFromPickupsAndFreezesBelowZero()
     {
         PlayerPrefs.SetInt("xxdd", 100);
         var run = Run();
@@ -160,7 +160,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J19_RunCoinsEarnTheCoinLevelEachSecond()
+    public void RunCoinsEarnTheCoinLevelEachSecond()
     {
         PlayerPrefs.SetInt("coin", 50);
         PlayerPrefs.SetInt("coinscale", 3);
@@ -171,7 +171,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J20_PlaceCountsTheRivalsAhead()
+    public void PlaceCountsTheRivalsAhead()
     {
         var place = Add<paiming>();
         place.Rivals = new[] { 5f, 10, -5 }.Select(z => new GameObject("rival") { transform = { position = new Vector3(0, 0, z) } }.transform).ToArray();
@@ -180,7 +180,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J21_ZoneSpeedsUpToItsLimitAndWarnsTheCameraBehindIt()
+    public void ZoneSpeedsUpToItsLimitAndWarnsTheCameraBehindIt()
     {
         var zone = Add<SpeedBooster>();
         zone.speedmore = 0.1f;
@@ -202,7 +202,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J22_JumpSkillPaysLiftsAndEndsAfterItsTime()
+    public void JumpSkillPaysLiftsAndEndsAfterItsTime()
     {
         PlayerPrefs.SetInt("coin", 100);
         PlayerPrefs.SetFloat("jc", 10);
@@ -237,7 +237,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J23_CountdownBoostPauseAndEnd()
+    public void CountdownBoostPauseAndEnd()
     {
         PlayerPrefs.SetInt("l", 3);
         PlayerPrefs.SetInt("jb", 25);
@@ -277,7 +277,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J24_LevelUpPagesThroughTheStatsAndBackToTheMenu()
+    public void LevelUpPagesThroughTheStatsAndBackToTheMenu()
     {
         PlayerPrefs.SetInt("jb", 12);
         PlayerPrefs.SetInt("coin", 500);
@@ -305,7 +305,7 @@ public class RunTests : Play
     }
 
     [Fact]
-    public void J25_AdPaysTheCoinLevelShowsAndReArms()
+    public void AdPaysTheCoinLevelShowsAndReArms()
     {
         PlayerPrefs.SetInt("jb", 21);
         PlayerPrefs.SetInt("coinscale", 2);

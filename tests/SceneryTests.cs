@@ -15,7 +15,7 @@ public class SceneryTests : Play
     static GameObject At(string name, float x, float y, float z) => new GameObject(name) { transform = { position = new Vector3(x, y, z) } };
 
     [Fact]
-    public void J26_SpawnersMakeOneCopyAFrameWithinTheirRanges()
+    public void SpawnersMakeOneCopyAFrameWithinTheirRanges()
     {
         PlayerPrefs.SetInt("rx", 4);
         PlayerPrefs.SetInt("sw", 5);
@@ -64,7 +64,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J27_ObstaclesGrowSpinAndChaseTheCamera()
+    public void ObstaclesGrowSpinAndChaseTheCamera()
     {
         PlayerPrefs.SetInt("fd6", 20);
         PlayerPrefs.SetInt("xz7", 10);
@@ -82,7 +82,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J28_SceneryRisesToItsPlaceThenShakesAndSinks()
+    public void SceneryRisesToItsPlaceThenShakesAndSinks()
     {
         new GameObject("pl");
         var piece = Add<sceff>();
@@ -95,7 +95,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J29_ObjectsFarBehindThePlayerAreRemoved()
+    public void ObjectsFarBehindThePlayerAreRemoved()
     {
         At("pl", 0, 0, 100);
         Add<pdinrood>("far").DespawnDistance = 50;
@@ -108,7 +108,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J30_WaterFollowsThePlayerAndTheOverlaysShowUnderIt()
+    public void WaterFollowsThePlayerAndTheOverlaysShowUnderIt()
     {
         PlayerPrefs.SetInt("sw", 4);
         At("pl", 0, 0, 30);
@@ -126,7 +126,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J31_SkyFollowsTheTrophies()
+    public void SkyFollowsTheTrophies()
     {
         foreach (var (jb, index) in new[] { (30, 1), (80, 2), (150, 3) })
         {
@@ -154,7 +154,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J32_InRunQualityRemovesTheListedEffects()
+    public void InRunQualityRemovesTheListedEffects()
     {
         var low = Quality(1);
         Assert.Equal(new[] { false, true, false, false, true, true }, new[] { low.ShadowRig, low.FogEffect, low.BloomEffect, low.HighWaterObject, low.LowWaterObject, low.WaterTableObject }.Select(o => (bool)o));
@@ -169,7 +169,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J33_FirstPersonPutsTheCameraOnThePlayer()
+    public void FirstPersonPutsTheCameraOnThePlayer()
     {
         PlayerPrefs.SetInt("rc", 1);
         var view = Add<rcingame>();
@@ -183,7 +183,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J34_GyroTurnsTheCameraHalfWayEachFrame()
+    public void GyroTurnsTheCameraHalfWayEachFrame()
     {
         var turn = Add<cameraRotation>();
         Host.SetGyro(Quaternion.identity);
@@ -197,7 +197,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J35_CreatureSwingsItsLegsPitchesUnderWaterAndTakesKeys()
+    public void CreatureSwingsItsLegsPitchesUnderWaterAndTakesKeys()
     {
         PlayerPrefs.SetInt("sw", 2);
         var body = At("creature", 0, -1, 0).AddComponent<Rigidbody>();
@@ -243,7 +243,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J36_RivalKeepsPaceWithinItsLimitsAndWeaves()
+    public void RivalKeepsPaceWithinItsLimitsAndWeaves()
     {
         var target = At("target", 0, 0, 100);
         var rival = Add<DriftingPlatform>();
@@ -271,7 +271,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J37_BombExplodesBelowAndIsGone()
+    public void BombExplodesBelowAndIsGone()
     {
         var bomb = Add<rkbumb>();
         bomb.transform.position = new Vector3(1, 5, 2);
@@ -283,7 +283,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J38_TurnersTurnAtTheirSpeedAndTheMoverMovesItsTarget()
+    public void TurnersTurnAtTheirSpeedAndTheMoverMovesItsTarget()
     {
         var still = Add<mturn>();
         var fast = Add<mturn>();
@@ -301,7 +301,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J39_WheelSpinsAndDrivesTheMotionAmount()
+    public void WheelSpinsAndDrivesTheMotionAmount()
     {
         var wheel = Add<ExampleWheelController>();
         var body = wheel.gameObject.AddComponent<Rigidbody>();
@@ -315,7 +315,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J40_RenderIsSavedAsAPngOfItsSize()
+    public void RenderIsSavedAsAPngOfItsSize()
     {
         if (Directory.Exists("c:")) Directory.Delete("c:", true);
         var saver = Add<SaveToPng>();
@@ -328,7 +328,7 @@ public class SceneryTests : Play
     }
 
     [Fact]
-    public void J41_MaterialFactoryCachesByShaderAndDisposes()
+    public void MaterialFactoryCachesByShaderAndDisposes()
     {
         var factory = new MaterialFactory();
         var standard = factory.Get("Standard");

@@ -7,7 +7,7 @@ using Xunit;
 public class ScreenTests : Play
 {
     [Fact]
-    public void J1_SplashLoadsKtAfterSixSecondsOrAtAPress()
+    public void SplashLoadsKtAfterSixSecondsOrAtAPress()
     {
         Add<pressgo>();
         Seconds(5.9f);
@@ -22,7 +22,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J2_FigureCountsUpToMaxThenDownSwappingQuadsForLines()
+    public void FigureCountsUpToMaxThenDownSwappingQuadsForLines()
     {
         var figure = Add<Camera>().gameObject.AddComponent<songbbgltry1>();
         figure.min = 4;
@@ -45,7 +45,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J3_SlideshowShowsEachImageAtItsTime()
+    public void SlideshowShowsEachImageAtItsTime()
     {
         var show = Add<ImageSlideshow>();
         show.Images = new[] { new Texture(), new Texture(), new Texture(), new Texture() };
@@ -60,7 +60,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J4_CodeScreenRefusesAWrongOrEmptyCode()
+    public void CodeScreenRefusesAWrongOrEmptyCode()
     {
         var gate = Add<CodeVerifier>();
         Host.Frame();
@@ -77,7 +77,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J5_MenuSavesDefaultsFollowsSlidersAndOpensTheTutorialOnce()
+    public void MenuSavesDefaultsFollowsSlidersAndOpensTheTutorialOnce()
     {
         var menu = Scenes.Menu();
         Host.Frame();
@@ -104,7 +104,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J6_OfflineHoursPayTheHourlyRate()
+    public void OfflineHoursPayTheHourlyRate()
     {
         PlayerPrefs.SetInt("coin", 2500);
         PlayerPrefs.SetInt("hjb", 2000);
@@ -132,7 +132,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J7_CoinsOver110MillionMove100MillionToTheBank()
+    public void CoinsOver110MillionMove100MillionToTheBank()
     {
         PlayerPrefs.SetInt("coin", 287654321);
         PlayerPrefs.SetInt("coinb", 4);
@@ -144,7 +144,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J8_UpgradesPayWhenRichAndSayNotEnoughWhenShort()
+    public void UpgradesPayWhenRichAndSayNotEnoughWhenShort()
     {
         PlayerPrefs.SetInt("coin", 151);
         PlayerPrefs.SetInt("coinb", 1);
@@ -166,7 +166,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J9_MenuButtonsWriteTheRunValuesAndLoadTheirScenes()
+    public void MenuButtonsWriteTheRunValuesAndLoadTheirScenes()
     {
         var menu = Menu();
         menu.MusicSlider.value = 5;
@@ -203,7 +203,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J10_SliderAndDragMoveTheCameraRig()
+    public void SliderAndDragMoveTheCameraRig()
     {
         var menu = Menu();
         menu.s1.value = -40;
@@ -219,7 +219,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J11_QualityLevelsSwitchPostProcessing()
+    public void QualityLevelsSwitchPostProcessing()
     {
         var effects = Scenes.MainCamera().GetComponent<PostProcessingBehaviour>();
         var quality = Add<QualityMenu>();
@@ -234,7 +234,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J12_ViewModeStartsThirdPersonAndToggles()
+    public void ViewModeStartsThirdPersonAndToggles()
     {
         var view = Add<rencinkt>();
         Host.Frame();
@@ -248,7 +248,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J13_LevelPicksItsChallengeAndSavesTheRunValues()
+    public void LevelPicksItsChallengeAndSavesTheRunValues()
     {
         PlayerPrefs.SetInt("jb", 12);
         var level = Add<levelinkt>();
@@ -286,7 +286,7 @@ public class ScreenTests : Play
     }
 
     [Fact]
-    public void J14_ShopScrollsBuysUsesAndPreviews()
+    public void ShopScrollsBuysUsesAndPreviews()
     {
         PlayerPrefs.SetInt("coin", 1000);
         var shop = Shop();
