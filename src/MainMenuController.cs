@@ -242,9 +242,8 @@ public class MainMenuController : MonoBehaviour
         // stored coin and the bank are both written before the field drops.
         if (coin > 110000000)
         {
-            int i = PlayerPrefs.GetInt("coinb");
             PlayerPrefs.SetInt("coin", coin - 100000000);
-            PlayerPrefs.SetInt("coinb", i + 1);
+            PlayerPrefs.SetInt("coinb", PlayerPrefs.GetInt("coinb") + 1);
             coin = coin - 100000000;
         }
 
@@ -399,8 +398,7 @@ public class MainMenuController : MonoBehaviour
         // purchase adds 100 health and 100 to the cost.
         if (PlayerPrefs.GetInt("coinb") >= HealthLevel - 99)
         {
-            int i = PlayerPrefs.GetInt("coinb") - (HealthLevel - 99);
-            PlayerPrefs.SetInt("coinb", i);
+            PlayerPrefs.SetInt("coinb", PlayerPrefs.GetInt("coinb") - (HealthLevel - 99));
             PlayerPrefs.SetInt("coin", coin);
             HealthLevel = HealthLevel + 100;
             PlayerPrefs.SetInt("xxdd", HealthLevel);

@@ -28,13 +28,10 @@ public class levelsongbbingame : MonoBehaviour
         ChallengeStrength = PlayerPrefs.GetInt("xj2");
         ChallengeValue = PlayerPrefs.GetInt("xj3");
         ChallengeText.text = PlayerPrefs.GetString("ld");
-        string ok1 = ((int)((Trophies - (Trophies % 5)) * 0.2f)).ToString();
-
-        showlevel.text = "Level:"+ok1;
+        showlevel.text = "Level:"+level;
 
         // "hz" below 4 picks the object named "wl" as the water object, otherwise "wh".
-        int gj = PlayerPrefs.GetInt("hz");
-        if (gj < 4)
+        if (PlayerPrefs.GetInt("hz") < 4)
         {
             wateringame = GameObject.Find("wl");
         }

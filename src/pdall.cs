@@ -72,8 +72,7 @@ public class pdall : MonoBehaviour
         // value so each reward pays at most once per run.
         TrophyCount = PlayerPrefs.GetInt("jb");
         Input.multiTouchEnabled = true;
-        int l1 = PlayerPrefs.GetInt("hz");
-        QualitySettings.SetQualityLevel(l1, true);
+        QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("hz"), true);
         coineff3 = GameObject.Find("no1").GetComponent<RawImage>();
         coineff3.CrossFadeAlpha(0, 0.1f, true);
         coineff4.CrossFadeAlpha(0.5f, 0.1f, true);
@@ -221,8 +220,7 @@ public class pdall : MonoBehaviour
         {
             if (transform.position.z > 100 * PlayerPrefs.GetInt("jb"))
             {
-                int j1 = PlayerPrefs.GetInt("jb");
-                if (TrophyCount == j1)
+                if (TrophyCount == PlayerPrefs.GetInt("jb"))
                 {
                     // Saving the raised total makes the next step's TrophyCount == saved check
                     // fail, so the reward fires once.
@@ -242,8 +240,7 @@ public class pdall : MonoBehaviour
             // Passing 7600 pays the same reward even when the trophy goal is further away.
             if (transform.position.z > 7600)
             {
-                int j12 = PlayerPrefs.GetInt("jb");
-                if (TrophyCount == j12)
+                if (TrophyCount == PlayerPrefs.GetInt("jb"))
                 {
                     PlayerPrefs.SetInt("jb", TrophyCount + 10);
                     RewardText.text = "奖励金币" + (TrophyCount * TrophyCount * TrophyCount).ToString() + "*" + (5 - GetComponent<paiming>().pm).ToString() + "个金币";

@@ -16,10 +16,7 @@ public class sjcolor : MonoBehaviour
         // fd6 of 10 keeps the original scale. A missing key reads as 0 and shrinks the object to
         // nothing.
         float bl=PlayerPrefs.GetInt("fd6")*0.1f;
-        float x1=transform.localScale.x;
-        float y1=transform.localScale.y;
-        float z1=transform.localScale.z;
-        transform.localScale=new Vector3(x1*bl,y1*bl,z1*bl);
+        transform.localScale=new Vector3(transform.localScale.x*bl,transform.localScale.y*bl,transform.localScale.z*bl);
         ChaseSpeed=PlayerPrefs.GetFloat("yd5");
         CameraTransform=Camera.main.transform;
     }
