@@ -7,9 +7,9 @@ public class cameraRotation : MonoBehaviour {
 		Input.gyro.updateInterval = 0.05F;
 	}
 
-	private UnityEngine.Quaternion ConvertRotation(UnityEngine.Quaternion q)
+	private Quaternion ConvertRotation(Quaternion q)
 	{
-		return Quaternion.Euler(90f, 0f, 0f) * new UnityEngine.Quaternion(q.x, q.y, -q.z, -q.w);
+		return Quaternion.Euler(90f, 0f, 0f) * new Quaternion(q.x, q.y, -q.z, -q.w);
 	}
 
 	void Update () {

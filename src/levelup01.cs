@@ -64,8 +64,8 @@ public class levelup01 : MonoBehaviour
         if (Fader.alpha <= 0) { FadeDirection = 1; }
         if (Fader.alpha >= 1) { FadeDirection = 0; }
 
-        TitleText.text = PageTitles[PageIndex].ToString();
-        TitleShadowText.text = PageTitles[PageIndex].ToString();
+        TitleText.text = PageTitles[PageIndex];
+        TitleShadowText.text = PageTitles[PageIndex];
         SubtitleText.text = PageSubtitles[PageIndex];
         TitleText.color = TitleColors[PageIndex];
         TitleShadowText.color = TitleShadowColors[PageIndex];

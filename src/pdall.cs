@@ -77,9 +77,9 @@ public class pdall : MonoBehaviour
         coineff3.CrossFadeAlpha(0, 0.1f, true);
         coineff4.CrossFadeAlpha(0.5f, 0.1f, true);
         // Integer division: on a 1920x1080 screen the panel sits at (320, 270) and is 640x540.
-        HudPanel.transform.position = new Vector3(screenWidth / 6, sch / 4, 0);
+        HudPanel.position = new Vector3(screenWidth / 6, sch / 4, 0);
         HudPanel.sizeDelta = new Vector2(screenWidth / 3, sch / 2);
-        HudPanelPosition = HudPanel.transform.position;
+        HudPanelPosition = HudPanel.position;
 
         // Ground steering force is 15 times the saved "lmd" value; airborne it drops to 3 times,
         // see OnTriggerExit.
@@ -114,7 +114,7 @@ public class pdall : MonoBehaviour
         FlashImage.CrossFadeAlpha(0, 0.1f, true);
         ColorImages[3].CrossFadeAlpha(CanvasAlpha, 2f, true);
 
-        MiniPanel.transform.position = new Vector3(screenWidth / 4, sch / 4, 0);
+        MiniPanel.position = new Vector3(screenWidth / 4, sch / 4, 0);
         MiniPanel.sizeDelta = new Vector2(screenWidth / 2, sch / 2);
 
         // The bar spans the next trophy goal (100 units per trophy), capped at 7600, the distance

@@ -19,6 +19,6 @@ public class plspeed : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.position = new Vector3(0, HeightOffset, PlayerTransform.transform.position.z);
+        transform.position = new Vector3(0, HeightOffset, PlayerTransform.position.z);
     }
 }

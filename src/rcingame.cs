@@ -29,7 +29,7 @@ public class rcingame : MonoBehaviour
         {
 
             // Follows the player every frame at a fixed offset, 1.5 below and 5.5 along z.
-            CameraTransform.transform.position=new Vector3(PlayerTransform.transform.position.x,PlayerTransform.transform.position.y-1.5f,PlayerTransform.transform.position.z+5.5f);
+            CameraTransform.position=new Vector3(PlayerTransform.position.x,PlayerTransform.position.y-1.5f,PlayerTransform.position.z+5.5f);
             CameraTransform.gameObject.GetComponent<Camera>().fieldOfView = 60;
         }
     }
