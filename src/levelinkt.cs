@@ -34,15 +34,15 @@ public class levelinkt : MonoBehaviour
         levelshow.text = "Level" + level.ToString();
         // The level indexes all three arrays, so each array needs more entries than the highest
         // reachable level.
-        int k1 = ChallengeTypes[level];
-        int k2 = ChallengeStrengths[level];
-        int k3 = ChallengeValues[level];
-        string ld = "加载错误！！！";
+        int challengeType = ChallengeTypes[level];
+        int challengeStrength = ChallengeStrengths[level];
+        int challengeValue = ChallengeValues[level];
+        string nameText = "加载错误！！！";
         // Every branch writes all six parameters. Only the one matching the challenge type takes
-        // the strength k2, and an unknown type leaves the earlier values untouched.
-        if (k1 == 1)
+        // the strength, and an unknown type leaves the earlier values untouched.
+        if (challengeType == 1)
         {
-            ld = "昼夜循环危机";
+            nameText = "昼夜循环危机";
             PlayerPrefs.SetInt("xz7", 0);
             PlayerPrefs.SetInt("fd6", 10);
             PlayerPrefs.SetInt("sw", 0);
@@ -50,61 +50,61 @@ public class levelinkt : MonoBehaviour
             PlayerPrefs.SetInt("sz", 10);
             PlayerPrefs.SetFloat("yd5", 0);
         }
-        string qd = "强度" + k2;
-        if (k1 == 2)
+        string strengthText = "强度" + challengeStrength;
+        if (challengeType == 2)
         {
-            ld = "更多障碍";
+            nameText = "更多障碍";
             PlayerPrefs.SetInt("xz7", 0);
             PlayerPrefs.SetInt("fd6", 10);
             PlayerPrefs.SetInt("sw", 0);
-            PlayerPrefs.SetInt("rx", k2);
+            PlayerPrefs.SetInt("rx", challengeStrength);
             PlayerPrefs.SetInt("sz", 10);
             PlayerPrefs.SetFloat("yd5", 0);
         }
-        if (k1 == 3)
+        if (challengeType == 3)
         {
-            ld = "水位上涨";
+            nameText = "水位上涨";
             PlayerPrefs.SetInt("xz7", 0);
             PlayerPrefs.SetInt("fd6", 10);
             PlayerPrefs.SetInt("rx", 5);
-            PlayerPrefs.SetInt("sw", k2);
+            PlayerPrefs.SetInt("sw", challengeStrength);
             PlayerPrefs.SetInt("sz", 10);
             PlayerPrefs.SetFloat("yd5", 0);
         }
-        if (k1 == 4)
+        if (challengeType == 4)
         {
-            ld = "重力变化";
-            PlayerPrefs.SetInt("xz7", 0);
-            PlayerPrefs.SetInt("fd6", 10);
-            PlayerPrefs.SetInt("rx", 5);
-            PlayerPrefs.SetInt("sw", 0);
-            PlayerPrefs.SetInt("sz", k2);
-            PlayerPrefs.SetFloat("yd5", 0);
-        }
-        if (k1 == 5)
-        {
-            ld = "物体移动";
+            nameText = "重力变化";
             PlayerPrefs.SetInt("xz7", 0);
             PlayerPrefs.SetInt("fd6", 10);
             PlayerPrefs.SetInt("rx", 5);
             PlayerPrefs.SetInt("sw", 0);
-            PlayerPrefs.SetInt("sz", 10);
-            PlayerPrefs.SetFloat("yd5", k2);
+            PlayerPrefs.SetInt("sz", challengeStrength);
+            PlayerPrefs.SetFloat("yd5", 0);
         }
-        if (k1 == 6)
+        if (challengeType == 5)
         {
-            ld = "物体放大";
+            nameText = "物体移动";
             PlayerPrefs.SetInt("xz7", 0);
-            PlayerPrefs.SetInt("fd6", k2);
+            PlayerPrefs.SetInt("fd6", 10);
+            PlayerPrefs.SetInt("rx", 5);
+            PlayerPrefs.SetInt("sw", 0);
+            PlayerPrefs.SetInt("sz", 10);
+            PlayerPrefs.SetFloat("yd5", challengeStrength);
+        }
+        if (challengeType == 6)
+        {
+            nameText = "物体放大";
+            PlayerPrefs.SetInt("xz7", 0);
+            PlayerPrefs.SetInt("fd6", challengeStrength);
             PlayerPrefs.SetInt("rx", 5);
             PlayerPrefs.SetInt("sw", 0);
             PlayerPrefs.SetInt("sz", 10);
             PlayerPrefs.SetFloat("yd5", 0);
         }
-        if (k1 == 7)
+        if (challengeType == 7)
         {
-            ld = "物体旋转";
-            PlayerPrefs.SetInt("xz7", k2);
+            nameText = "物体旋转";
+            PlayerPrefs.SetInt("xz7", challengeStrength);
             PlayerPrefs.SetInt("fd6", 10);
             PlayerPrefs.SetInt("rx", 5);
             PlayerPrefs.SetInt("sw", 0);
@@ -112,12 +112,12 @@ public class levelinkt : MonoBehaviour
             PlayerPrefs.SetFloat("yd5", 0);
         }
 
-        ChallengeText.text = ld + " " + qd;
-        PlayerPrefs.SetInt("xj1", k1);
-        PlayerPrefs.SetInt("xj2", k2);
-        PlayerPrefs.SetInt("xj3", k3);
+        ChallengeText.text = nameText + " " + strengthText;
+        PlayerPrefs.SetInt("xj1", challengeType);
+        PlayerPrefs.SetInt("xj2", challengeStrength);
+        PlayerPrefs.SetInt("xj3", challengeValue);
         // The name is saved with no space between name and strength, unlike the label shown here.
-        PlayerPrefs.SetString("ld", ld + qd);
+        PlayerPrefs.SetString("ld", nameText + strengthText);
         MaxNlText.text = PlayerPrefs.GetFloat("maxnl").ToString();
 
     }
