@@ -51,7 +51,7 @@ public class pdall : MonoBehaviour
     /// follow later resolution changes.
     /// </summary>
     int screenWidth = Screen.width;
-    int sch = Screen.height;
+    int screenHeight = Screen.height;
 
 
     /// <summary>
@@ -77,8 +77,8 @@ public class pdall : MonoBehaviour
         coineff3.CrossFadeAlpha(0, 0.1f, true);
         coineff4.CrossFadeAlpha(0.5f, 0.1f, true);
         // Integer division: on a 1920x1080 screen the panel sits at (320, 270) and is 640x540.
-        HudPanel.position = new Vector3(screenWidth / 6, sch / 4, 0);
-        HudPanel.sizeDelta = new Vector2(screenWidth / 3, sch / 2);
+        HudPanel.position = new Vector3(screenWidth / 6, screenHeight / 4, 0);
+        HudPanel.sizeDelta = new Vector2(screenWidth / 3, screenHeight / 2);
         HudPanelPosition = HudPanel.position;
 
         // Ground steering force is 15 times the saved "lmd" value; airborne it drops to 3 times,
@@ -89,33 +89,33 @@ public class pdall : MonoBehaviour
 
         CanvasRoot.GetComponent<CanvasGroup>().alpha = CanvasAlpha;
         CanvasRoot.GetComponent<CanvasScaler>().scaleFactor = CanvasScale;
-        Color color1 = new Color(PlayerPrefs.GetFloat("cs1"), PlayerPrefs.GetFloat("cs2"), PlayerPrefs.GetFloat("cs3"));
+        Color customColor = new Color(PlayerPrefs.GetFloat("cs1"), PlayerPrefs.GetFloat("cs2"), PlayerPrefs.GetFloat("cs3"));
         // The custom colour is applied only when the saved "csc" flag is above 0.5; ColorTexts
         // must hold at least 11 entries.
         if (PlayerPrefs.GetFloat("csc") > 0.5f)
         {
-            ColorImages[0].color = color1;
-            ColorImages[1].color = color1;
-            ColorImages[2].color = color1;
-            ColorImages[3].color = color1;
-            ColorTexts[0].color = color1;
-            ColorTexts[1].color = color1;
-            ColorTexts[2].color = color1;
-            ColorTexts[3].color = color1;
-            ColorTexts[4].color = color1;
-            ColorTexts[5].color = color1;
-            ColorTexts[6].color = color1;
-            ColorTexts[7].color = color1;
-            ColorTexts[8].color = color1;
-            ColorTexts[9].color = color1;
-            ColorTexts[10].color = color1;
+            ColorImages[0].color = customColor;
+            ColorImages[1].color = customColor;
+            ColorImages[2].color = customColor;
+            ColorImages[3].color = customColor;
+            ColorTexts[0].color = customColor;
+            ColorTexts[1].color = customColor;
+            ColorTexts[2].color = customColor;
+            ColorTexts[3].color = customColor;
+            ColorTexts[4].color = customColor;
+            ColorTexts[5].color = customColor;
+            ColorTexts[6].color = customColor;
+            ColorTexts[7].color = customColor;
+            ColorTexts[8].color = customColor;
+            ColorTexts[9].color = customColor;
+            ColorTexts[10].color = customColor;
         }
 
         FlashImage.CrossFadeAlpha(0, 0.1f, true);
         ColorImages[3].CrossFadeAlpha(CanvasAlpha, 2f, true);
 
-        MiniPanel.position = new Vector3(screenWidth / 4, sch / 4, 0);
-        MiniPanel.sizeDelta = new Vector2(screenWidth / 2, sch / 2);
+        MiniPanel.position = new Vector3(screenWidth / 4, screenHeight / 4, 0);
+        MiniPanel.sizeDelta = new Vector2(screenWidth / 2, screenHeight / 2);
 
         // The bar spans the next trophy goal (100 units per trophy), capped at 7600, the distance
         // that always pays in normal mode.
@@ -418,8 +418,8 @@ public class pdall : MonoBehaviour
         }
 
         //移动
-        float hri = CrossPlatformInputManager.GetAxis("Horizontal");
-        print(hri);
+        float horizontalInput = CrossPlatformInputManager.GetAxis("Horizontal");
+        print(horizontalInput);
 
         // Absolute sideways speed, used to limit steering while airborne.
         float hspeed;
@@ -437,34 +437,34 @@ public class pdall : MonoBehaviour
         // speed.
         if (jumplidu > 1)
         {
-            if (hri < 0)
+            if (horizontalInput < 0)
             {
                 CharacterModel.transform.Rotate(new Vector3(0, -TurnSpeed * Time.deltaTime, 0));
             }
-            if (hri > 0)
+            if (horizontalInput > 0)
             {
                 CharacterModel.transform.Rotate(new Vector3(0, TurnSpeed * Time.deltaTime, 0));
             }
-            GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * hri);
+            GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * horizontalInput);
         }
         else if (hspeed < turnmax)
         {
-            if (hri < 0)
+            if (horizontalInput < 0)
             {
                 CharacterModel.transform.Rotate(new Vector3(0, -TurnSpeed * Time.deltaTime, 0));
             }
-            if (hri > 0)
+            if (horizontalInput > 0)
             {
                 CharacterModel.transform.Rotate(new Vector3(0, TurnSpeed * Time.deltaTime, 0));
             }
             // The "m01speed" 200 challenge quadruples airborne steering to match its higher speed.
             if (PlayerPrefs.GetInt("m01speed") == 200)
             {
-                GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * hri * 4);
+                GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * horizontalInput * 4);
             }
             else
             {
-                GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * hri);
+                GetComponent<Rigidbody>().AddForce(new Vector3(10, 0, 0) * speedt * horizontalInput);
             }
         }
 
