@@ -39,7 +39,7 @@ public class JumpSkill : MonoBehaviour {
 	}
 	public void j1begin(){
 		if(!IsJumping &&GetComponent<coiningame>().coinn -SkillCost >0){
-			float jc2=PlayerPrefs.GetFloat ("jc");
+			float bonus=PlayerPrefs.GetFloat ("jc");
 			GetComponent<coiningame>().coinn=GetComponent<coiningame>().coinn-SkillCost;
 			SkillCost=SkillCost*SkillCost+1;
 			gameObject.transform.position =new Vector3(gameObject.transform.position.x,gameObject.transform.position.y+j1height,gameObject.transform.position.z);
@@ -47,10 +47,10 @@ public class JumpSkill : MonoBehaviour {
 			GetComponent<Rigidbody>().drag=0;
 			GetComponent<Rigidbody>().isKinematic=true;
 			GetComponent<Rigidbody>().isKinematic=false;
-			GetComponent<Rigidbody>().AddForce (new Vector3(0,0,10) *ForwardSpeed*(jc2+1)*(jc2+1));
-			GetComponent<Rigidbody>().AddForce (new Vector3(0,10,0)*j1spjump*(jc2*0.3f+1));
+			GetComponent<Rigidbody>().AddForce (new Vector3(0,0,10) *ForwardSpeed*(bonus+1)*(bonus+1));
+			GetComponent<Rigidbody>().AddForce (new Vector3(0,10,0)*j1spjump*(bonus*0.3f+1));
 			
-			Invoke ("EndJump",j1time*(jc2/10+1));
+			Invoke ("EndJump",j1time*(bonus/10+1));
 			IsJumping=true;
 			GetComponent<AudioSource>().Play ();
 		}

@@ -163,15 +163,15 @@ public class MainMenuController : MonoBehaviour
         FadeBackground.CrossFadeAlpha(0, 1f, true);//图层淡出
 
         coin = PlayerPrefs.GetInt("coin");
-        int mt = PlayerPrefs.GetInt("coinget");
+        int lastStamp = PlayerPrefs.GetInt("coinget");
         // Whole hours since the year 1, so differences are exact across month and year edges.
         int timenow = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerHour);
         // Hours away times hourly income. For example, 3 hours at 1000 per hour gives 3000 coins.
         // Worked out in long and kept within what the int coin total can still take.
-        getcoin2 = (int)System.Math.Min((long)(timenow - mt) * OfflineIncomePerHour, int.MaxValue - coin);
+        getcoin2 = (int)System.Math.Min((long)(timenow - lastStamp) * OfflineIncomePerHour, int.MaxValue - coin);
         // Gaps over 100000 hours pay nothing. This covers the first launch, when "coinget" reads 0
         // and timenow - 0 is the whole hour count. A clock set back pays nothing either.
-        if ((timenow - mt) > 100000 || timenow < mt)
+        if ((timenow - lastStamp) > 100000 || timenow < lastStamp)
         {
             getcoin2 = 0;
         }

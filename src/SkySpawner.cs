@@ -18,8 +18,8 @@ public class SkySpawner : MonoBehaviour
         {
             SpawnedObject = Instantiate (Prefabs[Random.Range(0, Prefabs.Length)], new Vector3(transform.position.x+Random.Range(-60f, 60f),Random.Range(40f, 200f), transform.position.z+ZOffset), Quaternion.identity);
             // One uniform scale between 0.3 and 3 keeps proportions.
-            float sj1 = Random.Range(0.3f, 3f);
-            SpawnedObject.transform.localScale = new Vector3(sj1, sj1, sj1);
+            float scale = Random.Range(0.3f, 3f);
+            SpawnedObject.transform.localScale = new Vector3(scale, scale, scale);
             levelr1 -= 1;
         }
     }

@@ -10,33 +10,33 @@ public class hzingame : MonoBehaviour {
 	public GameObject WaterTableObject;
 	// Use this for initialization
 	void Start () {
-		int isopen =PlayerPrefs.GetInt ("hz");
-		if(isopen ==1){
+		int qualityLevel =PlayerPrefs.GetInt ("hz");
+		if(qualityLevel ==1){
 			Destroy (ShadowRig);
 			Destroy (BloomEffect);
 			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
 			Destroy (HighWaterObject);
 	
 		}
-		if(isopen ==2){
+		if(qualityLevel ==2){
 			Destroy (FogEffect);
 			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
 			GameObject.Find ("dl1").GetComponent<Light> ().shadows=LightShadows.Hard;
 			Destroy (HighWaterObject);
 			Destroy (WaterTableObject);
 		}
-		if(isopen ==3){
+		if(qualityLevel ==3){
 			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
 			GameObject.Find ("dl1").GetComponent<Light> ().shadows=LightShadows.Hard;
 			Destroy (HighWaterObject);
 			Destroy (WaterTableObject);
 		}
-		if(isopen ==4){
+		if(qualityLevel ==4){
 			Destroy (Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ());
 			Destroy (LowWaterObject);
 			Destroy (WaterTableObject);
 		}
-		if(isopen ==5){
+		if(qualityLevel ==5){
 			Camera.main .gameObject.GetComponent<PostProcessingBehaviour> ().enabled=true;
 			Destroy (LowWaterObject);
 			Destroy (WaterTableObject);

@@ -44,9 +44,9 @@ public class setting : MonoBehaviour
     public void SaveProgressAndLoadLevel(){
         PlayerPrefs.SetInt("coin",GetComponent<coiningame>().finalcoin);
         // If jb is above 20 and iscs is 0, it drops by 3, for example 25 becomes 22.
-        int jbz=PlayerPrefs.GetInt("jb");
-        if(jbz>20&&PlayerPrefs.GetInt("iscs")==0){
-            PlayerPrefs.SetInt("jb",jbz-3);
+        int trophies=PlayerPrefs.GetInt("jb");
+        if(trophies>20&&PlayerPrefs.GetInt("iscs")==0){
+            PlayerPrefs.SetInt("jb",trophies-3);
         }
         SceneManager.LoadScene("levelup");
     }

@@ -126,9 +126,9 @@ public class shopkt : MonoBehaviour
 
     }
 
-    public void SetSkybox(Material skym)
+    public void SetSkybox(Material skybox)
     {
-        RenderSettings.skybox = skym;
+        RenderSettings.skybox = skybox;
     }
     public void ScrollRight()
     {

@@ -15,8 +15,8 @@ public class sjcolor : MonoBehaviour
         SpinSpeed=PlayerPrefs.GetInt("xz7");
         // fd6 of 10 keeps the original scale. A missing key reads as 0 and shrinks the object to
         // nothing.
-        float bl=PlayerPrefs.GetInt("fd6")*0.1f;
-        transform.localScale=new Vector3(transform.localScale.x*bl,transform.localScale.y*bl,transform.localScale.z*bl);
+        float scale=PlayerPrefs.GetInt("fd6")*0.1f;
+        transform.localScale=new Vector3(transform.localScale.x*scale,transform.localScale.y*scale,transform.localScale.z*scale);
         ChaseSpeed=PlayerPrefs.GetFloat("yd5");
         CameraTransform=Camera.main.transform;
     }

@@ -107,16 +107,16 @@ public class songbbgltry1 : MonoBehaviour
     {
         string str = "Made in C# by Galnorex   Press anywhere to continue...";
 
-        var gs = new GUIStyle();
-        gs.normal.background = null;
-        gs.normal.textColor = Color.white;
+        var style = new GUIStyle();
+        style.normal.background = null;
+        style.normal.textColor = Color.white;
 
-        gs.fontSize = 24;
+        style.fontSize = 24;
 
-        Vector2 size = gs.CalcSize(new GUIContent(str));
+        Vector2 size = style.CalcSize(new GUIContent(str));
 
         Rect rect = new Rect(Screen.width - size.x, Screen.height - size.y, size.x, size.y);
 
-        GUI.Label(rect, str, gs);
+        GUI.Label(rect, str, style);
     }
 }
